@@ -9,8 +9,7 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
-        internal virtual bool Alive => !destroyed;
-        public static implicit operator bool(Object o) => o is object && o.Alive;
+        public static implicit operator bool(Object o) => o is object && !o.destroyed && !(o is Component c && c.gameObject.destroyed);
         public static void Destroy(Object o) => o.destroyed = true;
     }
 
@@ -46,8 +45,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public string name => gameObject.name;
-        public string tag => gameObject.tag;
-        internal override bool Alive => base.Alive && gameObject.Alive;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
@@ -56,7 +53,7 @@ namespace UnityEngine
     public class Sprite : Object { }
     public class SpriteRenderer : Component { public Sprite sprite; }
     public class Collision2D { public Collider2D collider; }
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Impulse = 1 }
     public enum KeyCode { Space = 32 }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -76,8 +73,7 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float mass = 1;
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-            velocity += force * ((mode == ForceMode2D.Impulse ? 1 : Time.fixedDeltaTime) / mass);
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force * (1 / mass);
     }
 
     public class Animator : Component
@@ -108,7 +104,6 @@ namespace UnityEngine
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-        public override string ToString() => $"({x:F2}, {y:F2})";
     }
 
     public struct Vector3
