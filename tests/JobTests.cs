@@ -97,7 +97,7 @@ public class JobTests
     public void CameraMovesTowardPlayerPlusOffset()
     {
         var cam = Make<CamMovement>();
-        cam.Player = Make<Transform>("Player");
+        cam.Player = Make<Collider2D>("Player").transform;
         cam.Player.position = new Vector3(10, 4, 0);
         cam.offset = new Vector3(1, 2, -10);
         Send(cam, "Update");
