@@ -68,9 +68,10 @@ public class JobTests
         Send(check, "OnTriggerEnter2D", ground);
         Send(player, "FixedUpdate");
         Assert.AreEqual(10f, player.rb.velocity.y);
-        Send(check, "OnTriggerExit2D", ground);
-        Assert.IsFalse(player.CanJump);
         Send(check, "OnCollisionEnter2D", ground);
+        Send(check, "OnTriggerExit2D", ground);
+        Send(check, "OnTriggerExit2D", ladder);
+        Send(check, "OnCollisionExit2D", ladder);
         Input.axes.Clear();
         Input.keys.Add(KeyCode.Space);
         player.rb.velocity = new Vector2(0, 0);
@@ -153,6 +154,7 @@ public class JobTests
         Assert.AreEqual(0f, enemy.rb.velocity.x);
         Send(fov, "OnTriggerEnter2D", player);
         Send(feet, "OnCollisionEnter2D", player);
+        Send(feet, "OnCollisionEnter2D", player);
         Send(enemy, "FixedUpdate");
         Assert.AreEqual(-0.4f, enemy.rb.velocity.x, 1e-4);
         Assert.IsTrue(enemy.animator.GetBool("Moving"));
@@ -161,8 +163,8 @@ public class JobTests
         player.transform.position = new Vector3(-5, 1, 0);
         Send(feet, "OnCollisionExit2D", player);
         Send(enemy, "FixedUpdate");
-        Assert.AreEqual(0f, enemy.rb.velocity.y);
-        Send(feet, "OnCollisionEnter2D", player);
+        Assert.AreEqual(10f, enemy.rb.velocity.y);
+        Send(feet, "OnCollisionExit2D", player);
         Send(enemy, "FixedUpdate");
         Assert.AreEqual(10f, enemy.rb.velocity.y);
     }

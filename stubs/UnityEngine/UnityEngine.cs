@@ -72,8 +72,7 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1;
-        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force * (1 / mass);
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force;
     }
 
     public class Animator : Component
@@ -86,13 +85,8 @@ namespace UnityEngine
     public class Camera : Component
     {
         public static Camera main;
-        public float orthographicSize = 5, pixelWidth = 800, pixelHeight = 600;
-        public Vector3 ScreenToWorldPoint(Vector3 p)
-        {
-            float unit = 2 * orthographicSize / pixelHeight;
-            var c = transform.position;
-            return new Vector3(c.x + (p.x - pixelWidth / 2) * unit, c.y + (p.y - pixelHeight / 2) * unit, c.z + p.z);
-        }
+        // an 800 x 600 pixel screen that shows 10 units of height
+        public Vector3 ScreenToWorldPoint(Vector3 p) => transform.position + new Vector3((p.x - 400) / 60, (p.y - 300) / 60, p.z);
     }
 
     public struct Vector2

@@ -4,6 +4,7 @@ public class EnemyGroundCheck : MonoBehaviour
 {
     // Start is called before the first frame update
     public EnemyAI AI;
+    int contacts;
     void Start()
     {
         
@@ -17,11 +18,12 @@ public class EnemyGroundCheck : MonoBehaviour
 
     private void OnCollisionEnter2D(Collision2D collision)
     {
+        contacts++;
         AI.CanJump = true;
     }
 
     private void OnCollisionExit2D(Collision2D collision)
     {
-        AI.CanJump = false;
+        AI.CanJump = --contacts > 0;
     }
 }
