@@ -9,8 +9,7 @@ public class RotateTowardsMouse : MonoBehaviour
         Vector3 mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
         // Calculate the angle to rotate the object towards the mouse
-        float angle = 0.0f;
-        angle = Mathf.Atan2(mousePosition.y - transform.position.y, mousePosition.x - transform.position.x) * Mathf.Rad2Deg;
+        float angle = Mathf.Atan2(mousePosition.y - transform.position.y, mousePosition.x - transform.position.x) * Mathf.Rad2Deg;
 
         // Rotate the object towards the mouse
         transform.rotation = Quaternion.Euler(0, 0, angle);
