@@ -7,13 +7,13 @@ public class Door : MonoBehaviour
 
     public string NextLevel;
 
-    private SpriteRenderer rnd;
+    private SpriteRenderer spriteRenderer;
 
     public Sprite openSprite;
     // Start is called before the first frame update
     void Start()
     {
-        rnd = GetComponent<SpriteRenderer>();
+        spriteRenderer = GetComponent<SpriteRenderer>();
     }
 
     private void OnCollisionEnter2D(Collision2D collision)
@@ -27,6 +27,6 @@ public class Door : MonoBehaviour
     public void Open()
     {
         isOpen = true;
-        rnd.sprite = openSprite;
+        spriteRenderer.sprite = openSprite;
     }
 }
